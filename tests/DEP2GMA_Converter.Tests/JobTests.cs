@@ -40,6 +40,9 @@ namespace DEP2GMA_Converter.Tests
                 Assert.Equal("Version 1.0.0.0", ((StatusStrip)Get(run.Main, "sstMain")).Items["toolStripStatusLabelVersion"].Text);
                 Assert.Equal(16, run.Main.Icon.Width);
                 Assert.StartsWith("THE SOFTWARE IS PROVIDED \"AS IS\"", Assert.Single(run.StartBoxes));
+                // Stored with the version: the defaults stay as they are.
+                Settings.Reload();
+                Assert.Equal("1", Settings["mainConsoleMacro"]);
                 // Not saved here: closing the window saves it.
                 Settings["mainConsoleIp"] = "192.0.2.10";
             });
