@@ -88,7 +88,7 @@ namespace DEP2GMA_Converter.Tests
                 Assert.Equal((short)7, Table(run, "Settings").Rows[0]["FixtureType"]);
                 // Mono's grid turns letters down before CellValidating, so the handler is called
                 // as the grid calls it.
-                var e = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs), Private, null, new object[] { grid.Columns["FixtureType"].Index, 0, "Dimmer" }, null);
+                var e = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs), AnyInstance, null, new object[] { grid.Columns["FixtureType"].Index, 0, "Dimmer" }, null);
                 run.Call("dgvSettings_CellValidating", grid, e);
                 Assert.True(e.Cancel);
                 Assert.Equal("Only numbers allowed in field 'Fixture Type'.", run.Boxes.Last());

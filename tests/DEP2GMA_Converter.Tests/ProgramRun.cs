@@ -22,7 +22,7 @@ namespace DEP2GMA_Converter.Tests
     /// </summary>
     public class ProgramRun : MarshalByRefObject
     {
-        public const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        public const BindingFlags AnyInstance = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         public static readonly string Exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DEP2GMA_Converter.exe");
         // The settings of the test runs go to a folder of their own.
         public static readonly string SettingsHome = Path.Combine(Path.GetTempPath(), "dep2gma-tests-settings");
@@ -100,7 +100,7 @@ namespace DEP2GMA_Converter.Tests
         {
             if (form.GetType().Name == "MessageBoxForm")
             {
-                Boxes.Add((string)form.GetType().GetField("msgbox_text", Private).GetValue(form));
+                Boxes.Add((string)form.GetType().GetField("msgbox_text", AnyInstance).GetValue(form));
                 // The update check shows its box from a thread of its own.
                 form.BeginInvoke((Action)form.Close);
             }
@@ -122,12 +122,12 @@ namespace DEP2GMA_Converter.Tests
 
         public static object Get(object target, string field)
         {
-            return target.GetType().GetField(field, Private).GetValue(target);
+            return target.GetType().GetField(field, AnyInstance).GetValue(target);
         }
 
         public object Call(string method, params object[] args)
         {
-            try { return typeof(frmMain).GetMethod(method, Private).Invoke(Main, args); }
+            try { return typeof(frmMain).GetMethod(method, AnyInstance).Invoke(Main, args); }
             catch (TargetInvocationException ex) { throw ex.InnerException; }
         }
 
@@ -168,7 +168,7 @@ namespace DEP2GMA_Converter.Tests
                 }
                 else
                 {
-                    ((Control)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = path;
+                    ((Control)typeof(FileDialog).GetField("fileNameComboBox", AnyInstance).GetValue(dialog)).Text = path;
                     Press(form, "Open");
                 }
             };
