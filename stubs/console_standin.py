@@ -48,7 +48,8 @@ async def main(folder):
         writer.close()
 
     await asyncio.start_server(commands, HOST, 30000)
-    await asyncssh.listen(HOST, 22, server_factory=SSHServer,
+    # reuse_address: the sessions of a run before may still hold port 22 in TIME_WAIT.
+    await asyncssh.listen(HOST, 22, server_factory=SSHServer, reuse_address=True,
                           server_host_keys=[asyncssh.generate_private_key("ssh-rsa")],
                           sftp_factory=lambda chan: asyncssh.SFTPServer(chan, chroot=folder))
     threading.Thread(target=serve_ftp, args=(folder,), daemon=True).start()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 namespace DEP2GMA_Converter.Tests
 {
@@ -23,7 +24,7 @@ namespace DEP2GMA_Converter.Tests
             process.Start();
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
-            for (DateTime end = DateTime.Now.AddSeconds(20); Output.Count == 0; System.Threading.Thread.Sleep(50))
+            for (DateTime end = DateTime.Now.AddSeconds(20); Output.FirstOrDefault() == null; System.Threading.Thread.Sleep(50))
                 if (DateTime.Now > end || process.HasExited)
                     throw new Exception(script + " did not start");
         }
