@@ -15,6 +15,7 @@ using RenvaNex.GrandmaTools;
 using System.Xml.Linq;
 using Microsoft.AppCenter.Analytics;
 using System.Globalization;
+using System.Security;
 
 namespace DEP2GMA_Converter
 {
@@ -124,7 +125,7 @@ namespace DEP2GMA_Converter
                 if (dsMain.Tables.Contains("CSV") && dsMain.Tables["CSV"].Rows.Count > 0)
                 {
                     // Rows with an empty type get no Settings row, so the inner joins used on
-                    // export drop them.
+                    // export drop them. IDs that are not whole numbers count as 0, like empty ones.
                     var result = from csv in dsMain.Tables["CSV"].AsEnumerable()
                                  where (csv.Field<string>(csvMapping.FixtureType)) != ""
                                  group csv by csv.Field<string>(csvMapping.FixtureType) into g
@@ -132,8 +133,8 @@ namespace DEP2GMA_Converter
                                  {
                                      fixture = g.Key,
                                      count = g.Count(),
-                                     smin = g.Min(x => int.Parse("0" + x.Field<string>(csvMapping.FixtureID).ToString())),
-                                     smax = g.Max(x => int.Parse("0" + x.Field<string>(csvMapping.FixtureID).ToString()))
+                                     smin = g.Min(x => int.TryParse("0" + x.Field<string>(csvMapping.FixtureID), out int id) ? id : 0),
+                                     smax = g.Max(x => int.TryParse("0" + x.Field<string>(csvMapping.FixtureID), out int id) ? id : 0)
                                  };
                     // Values must follow the Settings column order: Fixture, Count, FixIDs,
                     // DoPatch, DoImport, FixtureType, DoGroups, DoMove, _LayerName. The layer name
@@ -218,8 +219,8 @@ namespace DEP2GMA_Converter
 
                 int eCount = 0;
 
-                // A failing row (for example a null field) is only counted and stays in the table,
-                // with whatever fields were set before the exception.
+                // A failing row (for example a null field) is counted and stays in the table with an
+                // empty type, so it gets no Settings row and the export joins leave it out.
                 foreach (DataRow row in dtData.Rows)
                 {
                     try
@@ -250,6 +251,7 @@ namespace DEP2GMA_Converter
                     catch (Exception e2)
                     {
                         eCount++;
+                        row.SetField<String>(csvMapping.FixtureType, "");
                     }
                 }
 
@@ -591,7 +593,8 @@ namespace DEP2GMA_Converter
                                   "stream_vers=\"0\">";
 
             line = 0;
-            s += "<Layer index=\"" + "0" + "\" name=\"" + layerName + "\">";
+            // Names from the CSV are escaped, so quotes, ampersands and angle brackets stay text.
+            s += "<Layer index=\"" + "0" + "\" name=\"" + SecurityElement.Escape(layerName) + "\">";
 
 
             var resultWhere =
@@ -632,7 +635,7 @@ namespace DEP2GMA_Converter
                 String rz = convertRotation(result.rotz.Replace(',', '.'));
 
                 s += "<Fixture index=\"" + line + "\" " +
-                    "name=\"" + name + " " + (line + 1) + "\" " +
+                    "name=\"" + SecurityElement.Escape(name) + " " + (line + 1) + "\" " +
                     "channel_id=\"" + ch + "\" " +
                     "fixture_id=\"" + fid + "\">";
                 // The number from the grid's Fixture Type column is written as both the type name
@@ -644,7 +647,7 @@ namespace DEP2GMA_Converter
                     "index=\"" + "0" + "\" " +
                     "react_to_grandmaster=\"true\" " +
                     "color=\"ffffff\">";
-                s += "<Patch><Address>" + 0 + "\">" + 0 + "</Address></Patch>";
+                s += "<Patch><Address>" + 0 + "</Address></Patch>";
                 s += "<AbsolutePosition>" +
                     "<Location " + "x=\"" + x + "\" " +
                     "y=\"" + y + "\" " +
@@ -723,8 +726,8 @@ namespace DEP2GMA_Converter
                 int fid = 0;
                 int.TryParse(entry.fid, out fid);
                 // Double quotes become single quotes because the name is placed inside double
-                // quotes in the command.
-                String groupname = prefix + entry.groupname.Replace('"','\'');
+                // quotes in the command. The rest is escaped for the XML text.
+                String groupname = SecurityElement.Escape(prefix + entry.groupname.Replace('"','\''));
 
                 if (fid > 0)
                 {

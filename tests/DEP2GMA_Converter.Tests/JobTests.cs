@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Xunit;
 using static DEP2GMA_Converter.Tests.ProgramRun;
 
@@ -65,6 +66,9 @@ namespace DEP2GMA_Converter.Tests
                 Assert.Equal(2, grid.Rows.Count);
                 Assert.Equal(new object[] { "Spot", (short)2, "1..3", true, true, (short)1, true, true, "Spot" }, Table(run, "Settings").Rows[0].ItemArray);
                 Assert.Equal(new object[] { "Wash", (short)2, "0..2", true, true, (short)1, true, true, "Wash" }, Table(run, "Settings").Rows[1].ItemArray);
+                // An ID that is not a whole number counts as 0, as an empty one does.
+                run.Load(Csv.Append("2.5;Wash;3;1;0;0;0;0;0;0").ToArray());
+                Assert.Equal(new object[] { "Wash", (short)3, "0..2" }, Table(run, "Settings").Rows[1].ItemArray.Take(3));
                 Assert.Empty(run.Boxes);
             });
         }
@@ -134,10 +138,13 @@ namespace DEP2GMA_Converter.Tests
         {
             Start(run =>
             {
-                run.Load(Csv);
+                run.Load(Csv.Append("5;Par & Fog;3;1;0;0;0;0;0;0").ToArray());
                 string folder = TempFolder();
                 run.Answers.Enqueue(Choose(folder));
                 run.Click("btnExport_Click");
+                XDocument layer = XDocument.Load(folder + "/gma2/fixture_layers/DEP2GMA-LAYER-3.xml");
+                Assert.Equal("Par & Fog", layer.Root.Elements().First().Attribute("name").Value);
+                Assert.Equal("Par & Fog 1", layer.Descendants().First(x => x.Name.LocalName == "Fixture").Attribute("name").Value);
                 Assert.Contains("<Layer index=\"0\" name=\"Spot\">", File.ReadAllText(folder + "/gma2/fixture_layers/DEP2GMA-LAYER-1.xml"));
                 Assert.Contains("<Layer index=\"0\" name=\"Wash\">", File.ReadAllText(folder + "/gma2/fixture_layers/DEP2GMA-LAYER-2.xml"));
                 string macros = File.ReadAllText(folder + "/gma2/macros/DEP2GMA.xml");
@@ -145,6 +152,7 @@ namespace DEP2GMA_Converter.Tests
                 Assert.Contains("<text>Assign Fixture 1 At Dmx 1.17  /noconfirm</text>", macros);
                 Assert.Contains("<text>Fixture 3 ; Move3D At 2.505 1.000 0.000 ; Rotate3D At 0 -90 0 ; ClearAll</text>", macros);
                 Assert.Contains("<text>Fixture 2 ; Store Group \"Wash\" /merge</text>", macros);
+                Assert.Contains("Fixture 5 ; Store Group \"Par & Fog\" /merge", XDocument.Parse(macros).Root.Value);
                 Assert.StartsWith("Export finished!", Assert.Single(run.Boxes));
             });
         }

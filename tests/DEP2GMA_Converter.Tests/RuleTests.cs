@@ -68,7 +68,9 @@ namespace DEP2GMA_Converter.Tests
                 run.Boxes.Clear();
                 run.Load(Header, "1;Spot;1;1;0;0;0;0;0;0", "2;Spot;1;2", "", "3;Wash");
                 Assert.Equal(new[] { "2 lines clould not be imported.\nCheck your CSV file." }, run.Boxes.Select(b => b.Replace("\r", "")));
-                Assert.Equal(new object[] { "Spot", (short)2, "1..2" }, Table(run, "Settings").Rows[0].ItemArray.Take(3));
+                // Those lines stay out of the grid and the files.
+                Assert.Equal(new object[] { "Spot", (short)1, "1..1" }, ((DataRow)Assert.Single(Table(run, "Settings").Rows)).ItemArray.Take(3));
+                Assert.Contains("fixture_id=\"1\"", (string)run.Call("getXmlLayer", "Spot"));
             });
         }
 
