@@ -60,6 +60,8 @@ namespace RenvaNex
             inputBox.CancelButton = cancelButton;
             DialogResult dlgResult = inputBox.ShowDialog();
             input = textBox.Text;
+            // A form shown with ShowDialog is not disposed when it closes.
+            inputBox.Dispose();
             return dlgResult;
         }
 
@@ -124,6 +126,7 @@ namespace RenvaNex
             input = textBox.Text;
             // Both the text and the selection are written back whatever the dialog result is.
             selection = comboBox.SelectedIndex;
+            inputBox.Dispose();
             return dlgResult;
         }
     }

@@ -88,24 +88,26 @@ namespace RenvaNex.GrandmaTools
             // Login administrator admin
             // Store Macro "test99" ; SelectDrive 1
             // Import "test96" At Macro "test99" /nc /o
-            var client = new System.Net.Sockets.TcpClient();
-            // Nothing is read back from the stream, so command success is not checked. Fixed 500
-            // ms pauses pace the lines instead. Three commands take about 2.5 s (login wait,
-            // login, then 3 × 500 ms).
-            client.Connect(consoleIp, 30000);
-            var dsStream = client.GetStream();
-            Thread.Sleep(500);
-            var _Login = @"Login administrator admin";
-            dsStream.Write(System.Text.Encoding.ASCII.GetBytes(_Login + Environment.NewLine), 0, System.Text.Encoding.ASCII.GetBytes(_Login + Environment.NewLine).Length);
-            Thread.Sleep(500);
-            foreach(String cmd0 in commands) {
-                // A null entry is sent as an empty line.
-                String cmd = cmd0 ?? "";
-                dsStream.Write(System.Text.Encoding.ASCII.GetBytes(cmd + Environment.NewLine), 0, System.Text.Encoding.ASCII.GetBytes(cmd + Environment.NewLine).Length);
+            using (var client = new System.Net.Sockets.TcpClient())
+            {
+                // Nothing is read back from the stream, so command success is not checked. Fixed 500
+                // ms pauses pace the lines instead. Three commands take about 2.5 s (login wait,
+                // login, then 3 × 500 ms).
+                client.Connect(consoleIp, 30000);
+                var dsStream = client.GetStream();
                 Thread.Sleep(500);
+                var _Login = @"Login administrator admin";
+                dsStream.Write(System.Text.Encoding.ASCII.GetBytes(_Login + Environment.NewLine), 0, System.Text.Encoding.ASCII.GetBytes(_Login + Environment.NewLine).Length);
+                Thread.Sleep(500);
+                foreach(String cmd0 in commands) {
+                    // A null entry is sent as an empty line.
+                    String cmd = cmd0 ?? "";
+                    dsStream.Write(System.Text.Encoding.ASCII.GetBytes(cmd + Environment.NewLine), 0, System.Text.Encoding.ASCII.GetBytes(cmd + Environment.NewLine).Length);
+                    Thread.Sleep(500);
+                }
+                dsStream.Close();
+                client.Close();
             }
-            dsStream.Close();
-            client.Close();
         }
 
         /// <summary>
