@@ -445,9 +445,8 @@ namespace DEP2GMA_Converter
 
             #region Macro PATCH
 
-            // Despite its name, this query feeds the patch macro. Rows need a non-empty patch and
-            // a type with DoPatch set.
-            var macroMoveWhere =
+            // Rows need a non-empty patch and a type with DoPatch set.
+            var macroPatchWhere =
                 from csv in dsMain.Tables["CSV"].AsEnumerable()
                 join settings in dsMain.Tables["Settings"].AsEnumerable()
                     on csv.Field<string>(csvMapping.FixtureType) equals settings.Field<String>("Fixture")
@@ -462,11 +461,11 @@ namespace DEP2GMA_Converter
             s += "<Macro index=\"1\" name=\"DEP2GMA patch fixtures\">";
             s += "<Macroline index=\"" + line + "\" delay=\"0.01\"><text>Menu On " + '\u0022' + "CommandlineResponse" + '\u0022' + "</text></Macroline>";
             line++;
-            foreach (var macroMove in macroMoveWhere)
+            foreach (var macroPatch in macroPatchWhere)
             {
                 int fid = 0;
-                int.TryParse(macroMove.fid, out fid);
-                String pat = macroMove.patch;
+                int.TryParse(macroPatch.fid, out fid);
+                String pat = macroPatch.patch;
                 String overrideText = (chkIgnorePatchCollisions.Checked) ? " /noconfirm" : "";
 
                 // Rows without a positive numeric ID get no patch line.
@@ -484,9 +483,8 @@ namespace DEP2GMA_Converter
 
             #region Macro MOVE
             
-            // Despite its name, this query feeds the move macro. Only types with DoMove set are
-            // included.
-            var macroPatchWhere =
+            // Only types with DoMove set are included.
+            var macroMoveWhere =
                 from csv in dsMain.Tables["CSV"].AsEnumerable()
                 join settings in dsMain.Tables["Settings"].AsEnumerable()
                     on csv.Field<string>(csvMapping.FixtureType) equals settings.Field<String>("Fixture")
@@ -511,18 +509,18 @@ namespace DEP2GMA_Converter
             line++;
             s += "<Macroline index=\"" + line + "\" delay=\"0.01\"><text>Menu On " + '\u0022' + "CommandlineResponse" + '\u0022' + "</text></Macroline>";
             line++;
-            foreach (var macroPatch in macroPatchWhere)
+            foreach (var macroMove in macroMoveWhere)
             {
                 int fid = 0;
-                int.TryParse(macroPatch.fid, out fid);
+                int.TryParse(macroMove.fid, out fid);
                 // Commas become dots here, and convertPosition turns dots back into commas for
                 // de-DE parsing, so either decimal separator in the CSV works.
-                String x = convertPosition(macroPatch.posx.Replace(',', '.'));
-                String y = convertPosition(macroPatch.posy.Replace(',', '.'));
-                String z = convertPosition(macroPatch.posz.Replace(',', '.'));
-                String rx = convertRotation(macroPatch.rotx.Replace(',', '.'));
-                String ry = convertRotation(macroPatch.roty.Replace(',', '.'), 180);
-                String rz = convertRotation(macroPatch.rotz.Replace(',', '.'));
+                String x = convertPosition(macroMove.posx.Replace(',', '.'));
+                String y = convertPosition(macroMove.posy.Replace(',', '.'));
+                String z = convertPosition(macroMove.posz.Replace(',', '.'));
+                String rx = convertRotation(macroMove.rotx.Replace(',', '.'));
+                String ry = convertRotation(macroMove.roty.Replace(',', '.'), 180);
+                String rz = convertRotation(macroMove.rotz.Replace(',', '.'));
 
                 if (fid > 0)
                 {
