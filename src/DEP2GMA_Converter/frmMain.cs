@@ -98,7 +98,7 @@ namespace DEP2GMA_Converter
             if (o.ShowDialog() == DialogResult.OK)
             {
                 // Kept so a settings change can reload the same file.
-                fileCSV = o.FileName.ToString();
+                fileCSV = o.FileName;
                 LoadData();
                 Analytics.TrackEvent("LoadData", new Dictionary<string, string> { { "Sorting", Properties.Settings.Default.defaultSorting.ToString() }, { "FixtureType", Properties.Settings.Default.defaultFixtureType.ToString() } });
             }
@@ -592,7 +592,7 @@ namespace DEP2GMA_Converter
 
             line = 0;
             // Names from the CSV are escaped, so quotes, ampersands and angle brackets stay text.
-            s += "<Layer index=\"" + "0" + "\" name=\"" + SecurityElement.Escape(layerName) + "\">";
+            s += "<Layer index=\"0\" name=\"" + SecurityElement.Escape(layerName) + "\">";
 
 
             var resultWhere =
@@ -621,7 +621,7 @@ namespace DEP2GMA_Converter
                 int ch = 0;
                 int fid = 0;
                 int.TryParse(result.fid, out fid);
-                String name = result.name.ToString();
+                String name = result.name;
                 String type = result.type.ToString();
                 String x = convertPosition(result.posx.Replace(',', '.'));
                 String y = convertPosition(result.posy.Replace(',', '.'));
@@ -642,10 +642,10 @@ namespace DEP2GMA_Converter
                     "name=\"" + type + "\">" +
                     "<No>" + type + "</No></FixtureType>";
                 s += "<SubFixture " +
-                    "index=\"" + "0" + "\" " +
+                    "index=\"0\" " +
                     "react_to_grandmaster=\"true\" " +
                     "color=\"ffffff\">";
-                s += "<Patch><Address>" + 0 + "</Address></Patch>";
+                s += "<Patch><Address>0</Address></Patch>";
                 s += "<AbsolutePosition>" +
                     "<Location " + "x=\"" + x + "\" " +
                     "y=\"" + y + "\" " +

@@ -57,7 +57,7 @@ namespace RenvaNex
                     var memoryStream = new MemoryStream();
                     var deflateStream = new DeflateStream(memoryStream, CompressionMode.Compress);
                     var streamWriter2 = new StreamWriter(deflateStream, Encoding.UTF8);
-                    streamWriter2.Write(jsonData.ToString());
+                    streamWriter2.Write(jsonData);
                     // The writer and deflate stream must be closed before ToArray so the final
                     // compressed block is flushed into memoryStream.
                     streamWriter2.Close();
@@ -67,7 +67,7 @@ namespace RenvaNex
                     streamWriter.Write(base64);
                 }
 
-                using (var streamReader = new StreamReader(((HttpWebResponse)WebRequestObject.GetResponse()).GetResponseStream()))
+                using (var streamReader = new StreamReader(WebRequestObject.GetResponse().GetResponseStream()))
                 {
                     var result = streamReader.ReadToEnd();
                     var versionString = result; 
