@@ -29,8 +29,8 @@ namespace RenvaNex
                 p.licenseId = licenseId;
                 // A thread created this way is a foreground thread, so it can keep the process
                 // alive until the request ends.
-                Thread _thread = new Thread(new ParameterizedThreadStart(DoUpdateCheck));
-                _thread.Start(p);
+                Thread thread = new Thread(new ParameterizedThreadStart(DoUpdateCheck));
+                thread.Start(p);
             }
             catch (Exception) { }
 

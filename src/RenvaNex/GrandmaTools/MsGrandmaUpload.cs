@@ -94,18 +94,18 @@ namespace RenvaNex.GrandmaTools
                 // ms pauses pace the lines instead. Three commands take about 2.5 s (login wait,
                 // login, then 3 × 500 ms).
                 client.Connect(consoleIp, 30000);
-                var dsStream = client.GetStream();
+                var stream = client.GetStream();
                 Thread.Sleep(500);
-                var _Login = @"Login administrator admin";
-                dsStream.Write(System.Text.Encoding.ASCII.GetBytes(_Login + Environment.NewLine), 0, System.Text.Encoding.ASCII.GetBytes(_Login + Environment.NewLine).Length);
+                var login = @"Login administrator admin";
+                stream.Write(System.Text.Encoding.ASCII.GetBytes(login + Environment.NewLine), 0, System.Text.Encoding.ASCII.GetBytes(login + Environment.NewLine).Length);
                 Thread.Sleep(500);
                 foreach(String cmd0 in commands) {
                     // A null entry is sent as an empty line.
                     String cmd = cmd0 ?? "";
-                    dsStream.Write(System.Text.Encoding.ASCII.GetBytes(cmd + Environment.NewLine), 0, System.Text.Encoding.ASCII.GetBytes(cmd + Environment.NewLine).Length);
+                    stream.Write(System.Text.Encoding.ASCII.GetBytes(cmd + Environment.NewLine), 0, System.Text.Encoding.ASCII.GetBytes(cmd + Environment.NewLine).Length);
                     Thread.Sleep(500);
                 }
-                dsStream.Close();
+                stream.Close();
                 client.Close();
             }
         }
